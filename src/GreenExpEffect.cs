@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class GreenExpEffect : MonoBehaviour {
+
+	void OnTriggerEnter(Collider coll) {
+	if (coll.tag == "Player" ) {
+	Debug.Log("被击中");
+	GClient.nowstate = "你被致盲了！";
+	// Blinds the first object tagged Player, which need not be the one hit.
+	GameObject.FindWithTag("Player").GetComponent<move>().blind();
+	}
+	}
+
+
+}

@@ -1,0 +1,28 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class fpshow : MonoBehaviour {
+public Text mytext;
+int t ;
+
+int c;
+	// Use this for initialization
+	void Start () {
+		mytext = GetComponent<Text>();
+
+	}
+void show() {
+	
+
+}
+	// Update is called once per frame
+	void FixedUpdate () {
+	c++;
+		if (c >= 50){
+		c = 0;
+	// Frames counted over 50 fixed steps, which is one second at a 0.02 s step.
+	mytext.text = "fps:"+(Time.frameCount - t);
+
+	t = Time.frameCount;
+	}}
+}
