@@ -6,8 +6,7 @@ public class GreenExpEffect : MonoBehaviour {
 	if (coll.tag == "Player" ) {
 	Debug.Log("被击中");
 	GClient.nowstate = "你被致盲了！";
-	// Blinds the first object tagged Player, which need not be the one hit.
-	GameObject.FindWithTag("Player").GetComponent<move>().blind();
+	coll.GetComponent<move>().blind();
 	}
 	}
 

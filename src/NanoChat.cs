@@ -12,7 +12,7 @@ public class NanoChat : MonoBehaviour {
     public Text scrolltext;
 
     /// <summary>
-    /// Only one pending message is held, and FixedUpdate drains it once per tick.
+    /// Pending lines, one per row; FixedUpdate drains them once per tick.
     /// </summary>
     public static string recvStr = string.Empty;
 
@@ -62,9 +62,8 @@ public class NanoChat : MonoBehaviour {
 
     void addtext(string t)
     {
-        // Lines are counted by ':' separators, so a colon inside a name or message clears the box
-        // early; past six, history is wiped rather than scrolled.
-        if (scrolltext.text.Split(':').Length > maxlines)
+        // Past six lines, history is wiped rather than scrolled.
+        if (scrolltext.text.Split('\n').Length > maxlines)
             scrolltext.text = string.Empty;
         scrolltext.text += t + "\n";
     }

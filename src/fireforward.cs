@@ -41,6 +41,7 @@ rigid.velocity = transform.forward*speed;
 			// Counts fixed steps. At 50 steps per second, chasefrequent 2 resets every 2 seconds.
 			if (num/50 >= chasefrequent ){
 				num = 0;
+				lookfor();
 				}
 		}
 	}
@@ -101,8 +102,8 @@ if (PlayerPrefs.GetString(playerNamePrefKey)  != string.Empty){
 	{
 
     string mytext = myinput.text;
-        // Accepts 3 to 11 characters. Otherwise the saved name is left unchanged.
-        if (mytext.Length < 3 || mytext.Length >= 12)
+        // Accepts 3 to 9 characters. Otherwise the saved name is left unchanged.
+        if (mytext.Length < 3 || mytext.Length >= 10)
         {
             note.text = "名字长度不合法,请改至3到9字以内";
  

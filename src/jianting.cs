@@ -18,6 +18,6 @@ public class jianting : MonoBehaviour , IPointerDownHandler, IPointerUpHandler {
 
     public void OnPointerUp(PointerEventData eventData)
     {
-        Debug.Log("Pointer Down..");
+        Debug.Log("Pointer Up..");
     }
 }

@@ -15,8 +15,7 @@ public float lifetime=0.4f;
         RaycastHit hit;
 
 		if(Physics.Raycast(ray, out hit)) {
-		// The burn spawns at the muzzle, not at the hit point.
-		GameObject ban = pool.Get(burn.name,transform.position,transform.rotation);
+		GameObject ban = pool.Get(burn.name,hit.point,transform.rotation);
 			ban.GetComponent<burncs>().lifetime =1f;
 			if(hit.transform.CompareTag("Player"))
 				{hit.transform.GetComponent<move>().death(40f,true);	}

@@ -93,7 +93,7 @@ namespace NanolinkDemo {
 			item.Add("name", "move");
 			item.Add("target", this.targetPosition);
 
-			NanoClient.send(MySerialize.toBytes(item), 255);
+			NanoClient.send(GameSerialize.toBytes(item), 255);
 		}
 
 		public void onEvent(Hashtable values) {

@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class aliveUI : MonoBehaviour {
+	public static double servertime;
+}
