@@ -41,7 +41,6 @@ namespace UnityEngine {
 		public Transform transform { get; }
 		internal override bool alive => !destroyed;
 		internal bool active => alive && activeSelf && (transform.parent == null || transform.parent.gameObject.active);
-		public GameObject gameObject => this;
 
 		public GameObject(string name = "New Game Object") {
 			this.name = name;
@@ -114,7 +113,6 @@ namespace UnityEngine {
 		public float x, y, z;
 		public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
 		public static Vector3 zero => new Vector3(0, 0, 0);
-		public static Vector3 up => new Vector3(0, 1, 0);
 		public static Vector3 forward => new Vector3(0, 0, 1);
 		public float magnitude => (float)Math.Sqrt(Dot(this, this));
 		public static float Dot(Vector3 a, Vector3 b) => a.x * b.x + a.y * b.y + a.z * b.z;
@@ -124,7 +122,6 @@ namespace UnityEngine {
 		public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
 		public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
 		public static Vector3 operator *(Vector3 a, float k) => new Vector3(a.x * k, a.y * k, a.z * k);
-		public static Vector3 operator *(float k, Vector3 a) => a * k;
 		public override string ToString() => $"({x:F1}, {y:F1}, {z:F1})";
 	}
 
@@ -250,12 +247,9 @@ namespace UnityEngine {
 		internal static List<Object> doomed = new List<Object>();
 		static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
 		static double dueFixed;
-		static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
 
 		internal static bool Call(Component c, string method, params object[] args) {
-			var key = (c.GetType(), method);
-			if (!methods.TryGetValue(key, out var m))
-				methods[key] = m = c.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).FirstOrDefault(x => x.Name == method);
+			var m = c.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
 			if (m == null) return false;
 			try { m.Invoke(c, m.GetParameters().Length == 0 ? null : args); }
 			catch (TargetInvocationException e) { throw e.InnerException; }
