@@ -272,10 +272,11 @@ public class Jobs {
 		online.changeweapon(1);
 		Assert.Equal(1, p.weaponmode);
 		Assert.Same(p.sounds[11], p.GetComponent<AudioSource>().clip);
+		p.powernums[1] = 25;
 		online.monifiring(true);
-		Engine.Frame(9);
+		Engine.Frame(30);
 		Assert.True(online.fireaddbutton.activeSelf);
-		Assert.Equal(1980f, p.powernums[1]);
+		Assert.Equal(5f, p.powernums[1]);
 		online.monifiring(false);
 		online.changeweapon(0);
 		online.monispeedup(true);
