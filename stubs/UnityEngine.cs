@@ -213,8 +213,8 @@ namespace UnityEngine {
 			float best = float.MaxValue;
 			foreach (var c in Engine.Colliders()) {
 				var oc = c.transform.position - ray.origin;
-				float along = Vector3.Dot(oc, ray.direction), r2 = c.radius * c.radius, miss2 = Vector3.Dot(oc, oc) - along * along;
-				if (Vector3.Dot(oc, oc) <= r2 || along < 0 || miss2 > r2) continue;
+				float d2 = Vector3.Dot(oc, oc), along = Vector3.Dot(oc, ray.direction), r2 = c.radius * c.radius, miss2 = d2 - along * along;
+				if (d2 <= r2 || along < 0 || miss2 > r2) continue;
 				float t = along - (float)Math.Sqrt(r2 - miss2);
 				if (t < best) { best = t; hit = new RaycastHit { point = ray.origin + ray.direction * t, transform = c.transform }; }
 			}
