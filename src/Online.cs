@@ -47,7 +47,7 @@ public class Online : MonoBehaviour
             foreach (Transform itemtrans in GameObject.Find("ITEM").transform)
             {
                  
-                int itemindex = NanoRandom.Range(-1, 6, index);
+                int itemindex = NanoRandom.Range(0, 6, index);
                 // The value is always a multiple of 100; a draw of 7 gives 700.
                 int itemvalue = NanoRandom.Range(4, 11, index+50)*100;
                 GameObject itemclone = pool.Get(items[itemindex].name, itemtrans.position, Quaternion.identity);

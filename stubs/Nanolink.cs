@@ -64,10 +64,10 @@ namespace Nanolink {
 	}
 
 	public static class NanoRandom {
-		/// <summary>The same draw for the same room and i, in every process: a float in [min, max) truncated toward zero.</summary>
+		/// <summary>The same draw for the same room and i, in every process: an int in [min, max).</summary>
 		public static int Range(int min, int max, int i) {
 			uint h = System.BitConverter.ToUInt32(SHA256.HashData(Encoding.UTF8.GetBytes(NanoClient.roomName + "#" + i)));
-			return (int)(min + h / 4294967296.0 * (max - min));
+			return (int)System.Math.Floor(min + h / 4294967296.0 * (max - min));
 		}
 	}
 }

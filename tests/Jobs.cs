@@ -221,11 +221,11 @@ public class Jobs {
 		Assert.Null(GameObject.Find("ui"));
 	}
 
-	// The island: the pool, three crystal slots, the player and Online.
+	// The island: the pool, six crystal slots, the player and Online.
 	static Online Island() {
 		var prefabs = Pool();
 		var item = new GameObject("ITEM");
-		for (int i = 0; i < 3; i++) {
+		for (int i = 0; i < 6; i++) {
 			var slot = new GameObject("slot").transform;
 			slot.parent = item.transform;
 			slot.position = new Vector3(i * 10 + 10, 0, 0);
@@ -243,13 +243,13 @@ public class Jobs {
 	public void Online_lays_out_the_crystals_the_same_for_the_same_room() {
 		Island();
 		Engine.Frame();
-		var values = Enumerable.Range(0, 3).Select(i => GameObject.Find("ItemPick" + i).GetComponent<bingjing>().var).ToList();
+		var values = Enumerable.Range(0, 6).Select(i => GameObject.Find("ItemPick" + i).GetComponent<bingjing>().var).ToList();
 		Assert.All(values, v => Assert.True(v % 100 == 0 && v >= 400 && v <= 1000));
 		Assert.Null(GameObject.Find("ITEM"));
 		Engine.Reset();
 		Island();
 		Engine.Frame();
-		Assert.Equal(values, Enumerable.Range(0, 3).Select(i => GameObject.Find("ItemPick" + i).GetComponent<bingjing>().var));
+		Assert.Equal(values, Enumerable.Range(0, 6).Select(i => GameObject.Find("ItemPick" + i).GetComponent<bingjing>().var));
 	}
 
 	[Fact]
