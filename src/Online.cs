@@ -123,7 +123,7 @@ public class Online : MonoBehaviour
         data.Add("id", itemname);
         // The server reads the "name" key to tell pick and create events apart; both go on channel
         // 255.
-        NanoClient.send(GameSerialize.toBytes(data), (byte)255);
+        NanoClient.send(GameSerialize.toBytes(data), 255);
     }
     public void createEvent(string itemname,Vector3 position)
     {
@@ -131,7 +131,7 @@ public class Online : MonoBehaviour
         data.Add("name", "create");
         data.Add("id", itemname);
         data.Add("position", position);
-        NanoClient.send(GameSerialize.toBytes(data), (byte)255);
+        NanoClient.send(GameSerialize.toBytes(data), 255);
     }
     public void showendmenu()
     {

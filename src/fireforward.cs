@@ -57,18 +57,18 @@ rigid.velocity = transform.forward*speed;
 	if (fatherobjname != coll.tag) {
 	// Online bullets are removed across the network. Offline ones go back to the pool.
 	if ( Online.pos == true )
-			PhotonNetwork.Destroy(transform.gameObject);
+			PhotonNetwork.Destroy(gameObject);
 	else
 			pool.disvisible (gameObject);
 		// Offline the local player is tagged "Player"; online the other player is tagged "Peer".
 		if  (  (coll.tag == "Player" && Online.pos == false  ) || (coll.tag == "Peer" && Online.pos == true  ) )   {
 
 			// The burn effect spawns one unit back along the bullet's path.
-			GameObject ban = pool.Get(burn.name,transform.position - transform.forward,transform.rotation);
+			pool.Get(burn.name,transform.position - transform.forward,transform.rotation);
 			coll.GetComponent<move>().death(40f,true);
 				}
 		else {	
-			GameObject ban = pool.Get(burn.name,transform.position - transform.forward,transform.rotation);
+			pool.Get(burn.name,transform.position - transform.forward,transform.rotation);
 			if (coll.tag == "monster")
 				coll.GetComponent<monsteraction>().death();
 			

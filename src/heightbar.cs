@@ -26,10 +26,9 @@ pwimage = GameObject.Find("ENbar").GetComponent<Image>();
 	}
 	void FixedUpdate () {
 
-float hp = gp.hp;	
 height = gp.transform.position.y ;
 	float delta = height -water.transform.position.y;
-	hpimage.fillAmount = hp/gp.maxhp;
+	hpimage.fillAmount = gp.hp/gp.maxhp;
 	// The bar is full when the water reaches a height of 850.
 	myimage.fillAmount = water.transform.position.y/850;
 

@@ -37,7 +37,7 @@ public float lifetime=0.4f;
 
 			yield return new WaitForSeconds(lifetime);
 			// Returned to the pool instead of destroyed, so the object can be reused.
-			pool.disvisible(transform.gameObject);
+			pool.disvisible(gameObject);
 
 	}
 	// Update is called once per frame

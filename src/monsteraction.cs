@@ -44,8 +44,7 @@ public class monsteraction : MonoBehaviour {
                 shoottime = maxshoottime;
                 // Spread shot: random tilt on x and z, each from -180 to 179 since the integer
                 // overload excludes the maximum.
-                var o1 = pool.Get(shootobj.name, transform.position + transform.forward * 2, Quaternion.Euler(new Vector3(Random.Range(-180,180),0,Random.Range(-180, 180)) ));
-                fireforward k = o1.GetComponent<fireforward>();
+                fireforward k = pool.Get(shootobj.name, transform.position + transform.forward * 2, Quaternion.Euler(new Vector3(Random.Range(-180,180),0,Random.Range(-180, 180)) )).GetComponent<fireforward>();
                 k.fatherobjname = "monster";
                 k.speed = 30;
             }
@@ -63,8 +62,7 @@ public class monsteraction : MonoBehaviour {
                 if (Vector3.Distance(player.transform.position, transform.position) >= 400)
                     return;
 
-                var o1 = pool.Get(shootobj2.name, transform.position + transform.forward * 2, transform.rotation);
-                fireforward k = o1.GetComponent<fireforward>();
+                fireforward k = pool.Get(shootobj2.name, transform.position + transform.forward * 2, transform.rotation).GetComponent<fireforward>();
                 k.fatherobjname = "monster";
                 k.speed = 150;
                 k.transform.LookAt(player.transform.position);
