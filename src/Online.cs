@@ -20,10 +20,10 @@ public class Online : MonoBehaviour
         Debug.Log("onlineQUIT");
     }
 
-    private void OnApplicationPause(bool isFocus)
+    private void OnApplicationPause(bool isPaused)
     {
         // Unity passes true here when the app is paused, so pausing ends the round.
-        if (isFocus)
+        if (isPaused)
         {
             gameover();
             GClient.nowstate = "你中途退出了游戏~~";
@@ -36,7 +36,7 @@ public class Online : MonoBehaviour
         {
             GameObject.Find("Rain").SetActive(starti.rainornot);
         }
-        pos = setonline;
+        isonline = setonline;
         score = 0;
         myClient = new GClient();
         // Passes 10000 rather than the default 5000 delay.
@@ -146,7 +146,7 @@ public class Online : MonoBehaviour
         }
         return NanoClient.getInt("players", delay);
     }
-    public static bool pos = true;
+    public static bool isonline = true;
     public void gameover()
     {
         if (GameObject.FindWithTag("Player"))

@@ -56,12 +56,12 @@ rigid.velocity = transform.forward*speed;
 	// A collider carrying the shooter's own tag is ignored.
 	if (fatherobjname != coll.tag) {
 	// Online bullets are removed across the network. Offline ones go back to the pool.
-	if ( Online.pos == true )
+	if ( Online.isonline == true )
 			PhotonNetwork.Destroy(gameObject);
 	else
 			pool.disvisible (gameObject);
 		// Offline the local player is tagged "Player"; online the other player is tagged "Peer".
-		if  (  (coll.tag == "Player" && Online.pos == false  ) || (coll.tag == "Peer" && Online.pos == true  ) )   {
+		if  (  (coll.tag == "Player" && Online.isonline == false  ) || (coll.tag == "Peer" && Online.isonline == true  ) )   {
 
 			// The burn effect spawns one unit back along the bullet's path.
 			pool.Get(burn.name,transform.position - transform.forward,transform.rotation);

@@ -20,7 +20,7 @@ public class Jobs {
 		NanoClient.disconnect();
 		NanoServer.sent.Clear();
 		NanoChat.recvStr = string.Empty;
-		Online.pos = false;
+		Online.isonline = false;
 	}
 
 	static T Make<T>(string name, string tag = "Untagged") where T : Component, new() =>
@@ -365,7 +365,7 @@ public class Jobs {
 	[Fact]
 	public void fireforward_online_hurts_a_Peer_and_is_destroyed() {
 		Pool();
-		Online.pos = true;
+		Online.isonline = true;
 		var peer = Player("Peer");
 		peer.transform.position = new Vector3(0, 0, 3.05f);
 		var shot = pool.Get("bullet", Vector3.zero, Quaternion.identity);
