@@ -3,9 +3,9 @@ using UnityEngine.UI;
 
 public class fpshow : MonoBehaviour {
 public Text mytext;
-int t ;
+int lastframe ;
 
-int c;
+int steps;
 	// Use this for initialization
 	void Start () {
 		mytext = GetComponent<Text>();
@@ -17,12 +17,12 @@ void show() {
 }
 	// Update is called once per frame
 	void FixedUpdate () {
-	c++;
-		if (c >= 50){
-		c = 0;
+	steps++;
+		if (steps >= 50){
+		steps = 0;
 	// Frames counted over 50 fixed steps, which is one second at a 0.02 s step.
-	mytext.text = "fps:"+(Time.frameCount - t);
+	mytext.text = "fps:"+(Time.frameCount - lastframe);
 
-	t = Time.frameCount;
+	lastframe = Time.frameCount;
 	}}
 }

@@ -9,17 +9,17 @@ Image myimage;
 GameObject water;
 Image hpimage;
 Image pwimage;
-DistortEffect wain;
+DistortEffect distort;
 GameObject cosor;
 	void Start () {
 	
-		wain = GameObject.Find("Main Camera").GetComponent<DistortEffect>();
+		distort = GameObject.Find("Main Camera").GetComponent<DistortEffect>();
 	if (GameObject.FindWithTag("Player"))
 		gp = GameObject.FindWithTag("Player").GetComponent<move>();
 
 	myimage = GetComponent<Image>();
 	water = GameObject.Find("water");
-wain.DistortStrength=0;
+distort.DistortStrength=0;
 hpimage = GameObject.Find("HPbar").GetComponent<Image>();
 pwimage = GameObject.Find("ENbar").GetComponent<Image>();
                 GetComponent<Image>().material.color = new Color(1f,1f,1f,0.5f);
@@ -34,11 +34,11 @@ height = gp.transform.position.y ;
 
 	pwimage.fillAmount = gp.powernums[gp.weaponmode]/2000;
 		// Cleared every step, so the distortion only shows while near the water.
-		wain.DistortStrength=0;
+		distort.DistortStrength=0;
 	if (Mathf.Abs(delta) <=0.3f) gp.playSE(13,0.5f);
 	// Thresholds add up: at a delta of -150, each step deals 1.5 + 3 + 6 = 10.5.
 	if (delta <=5 ) 
-		wain.DistortStrength= 0.023f;	
+		distort.DistortStrength= 0.023f;	
 	if 	(delta <=0 ) {
 	
 

@@ -44,9 +44,9 @@ public class monsteraction : MonoBehaviour {
                 shoottime = maxshoottime;
                 // Spread shot: random tilt on x and z, each from -180 to 179 since the integer
                 // overload excludes the maximum.
-                fireforward k = pool.Get(shootobj.name, transform.position + transform.forward * 2, Quaternion.Euler(new Vector3(Random.Range(-180,180),0,Random.Range(-180, 180)) )).GetComponent<fireforward>();
-                k.fatherobjname = "monster";
-                k.speed = 30;
+                fireforward bullet = pool.Get(shootobj.name, transform.position + transform.forward * 2, Quaternion.Euler(new Vector3(Random.Range(-180,180),0,Random.Range(-180, 180)) )).GetComponent<fireforward>();
+                bullet.fatherobjname = "monster";
+                bullet.speed = 30;
             }
               
         }
@@ -62,11 +62,11 @@ public class monsteraction : MonoBehaviour {
                 if (Vector3.Distance(player.transform.position, transform.position) >= 400)
                     return;
 
-                fireforward k = pool.Get(shootobj2.name, transform.position + transform.forward * 2, transform.rotation).GetComponent<fireforward>();
-                k.fatherobjname = "monster";
-                k.speed = 150;
-                k.transform.LookAt(player.transform.position);
-                k.chaseobj = player;
+                fireforward bullet = pool.Get(shootobj2.name, transform.position + transform.forward * 2, transform.rotation).GetComponent<fireforward>();
+                bullet.fatherobjname = "monster";
+                bullet.speed = 150;
+                bullet.transform.LookAt(player.transform.position);
+                bullet.chaseobj = player;
 
             }
          }
